@@ -1,0 +1,22 @@
+using RALMEFEN.i2Doc.DesignModel;
+using System.Runtime.CompilerServices;
+
+namespace RTFWriter
+{
+    /// <summary>
+    /// This class encapsulates various utility functions for working with the Design Model.
+    /// </summary>
+    class DesignModelUtils
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DesignModelElement GetNextSibling(DesignModelElement parent, DesignModelElement child)
+        {
+            // Returns the child after the given one, so the caller must pass an element that is
+            // already a direct child of parent.
+            int go = parent.GetIndexOfChild(child);
+            go++;
+            DesignModelElement nextElement = parent.GetChildAt(go);
+            return nextElement;
+        }
+    }
+}
