@@ -51,9 +51,9 @@ namespace ZALTADOR.General.Options
         public ListOption(String n, List<String> l) : base(n, "", OptionType.List)
         {
             // The list passed in is stored as is, not copied, so later changes the caller makes
-            // through its own reference show up here.
+            // through its own reference show up here. The saved state is a copy.
             list = l;
-            originalList = list;
+            originalList = new List<String>(list);
         }
 
         /// <summary>
@@ -62,9 +62,8 @@ namespace ZALTADOR.General.Options
         /// <returns>A clone of this option</returns>
         public override Option Clone()
         {
-            // The clone is built from the same list instance, so adding to one option's values
-            // also shows up in the other.
-            Option o = new ListOption(Name, list);
+            // The clone gets its own copy of the values, so edits to one don't show in the other.
+            Option o = new ListOption(Name, new List<String>(list));
             return o;
         }
 
@@ -73,8 +72,7 @@ namespace ZALTADOR.General.Options
         /// </summary>
         protected override void UpdateOriginalValue()
         {
-            // Only the reference is taken, not a copy of the entries.
-            originalList = list;
+            originalList = new List<String>(list);
         }
 
         /// <summary>
@@ -136,6 +134,7 @@ namespace ZALTADOR.General.Options
         public void Clear()
         {
             list.Clear();
+            UpdateDirtyStatus();
         }
 
         /// <summary>
@@ -144,21 +143,23 @@ namespace ZALTADOR.General.Options
         /// </summary>
         private void UpdateDirtyStatus()
         {
-            // The flag starts false and is set true only when the lists have the same length and
-            // some position holds different text.
-            IsDirty = false;
-            if (list.Count == originalList.Count) {
+            // The flag is set true when the lists differ in length or some position holds
+            // different text; an unchanged list leaves the flag as it is.
+            bool changed = list.Count != originalList.Count;
+            if (!changed) {
                 for (int x = 0; x < list.Count; x++)
                 {
                     // Entries are compared with Equals, which is case-sensitive. A null entry at
                     // this position throws.
                     if (!list[x].Equals(originalList[x]))
                     {
-                        IsDirty = true;
+                        changed = true;
                         break;
                     }
                 }
             }
+            if (changed)
+                IsDirty = true;
         }
 
         /// <summary>
@@ -185,12 +186,12 @@ namespace ZALTADOR.General.Options
             xA.Value = StringValue == null ? "" : StringValue;
             x.Attributes.Append(xA);
 
-            // Each value becomes its own child element, with the text stored in the name
+            // Each value becomes its own value element, with the text stored in its value
             // attribute. Order is kept, so values come back in list order.
             foreach (String s in list)
             {
-                System.Xml.XmlElement y = doc.CreateElement(Program_Constants.OPTIONS_ELEMENT);
-                System.Xml.XmlAttribute yA = doc.CreateAttribute(Program_Constants.OPTIONS_ELEMENT_NAME);
+                System.Xml.XmlElement y = doc.CreateElement(Program_Constants.OPTIONS_VALUE);
+                System.Xml.XmlAttribute yA = doc.CreateAttribute(Program_Constants.OPTIONS_VALUE);
                 yA.Value = s;
                 y.Attributes.Append(yA);
                 x.AppendChild(y);

@@ -203,9 +203,8 @@ namespace ZALTADOR.General.Options {
 					OptionGroup og = new OptionGroup(optionGroupName);
 					og.OptionStore = this;
 
-					// Loops through each of the option elements captured in the
-					// option store.
-					XmlNodeList optionList = optionGroup.SelectNodes("//option");
+					// Loops through each of the option elements of this group.
+					XmlNodeList optionList = optionGroup.SelectNodes("option");
 					foreach (XmlNode option in optionList) {
 
 						// Gets the option's id, type and value attributes.
@@ -249,7 +248,7 @@ namespace ZALTADOR.General.Options {
 								// Each value element's own value attribute becomes one list entry;
 								// the option's value attribute must still be present for the list
 								// to be read.
-								XmlNodeList valueElementList = option.SelectNodes("//value");
+								XmlNodeList valueElementList = option.SelectNodes("value");
 								List<string> listOptionValues = new List<string>();
 								foreach (XmlNode valueElement in valueElementList) {
 									XmlAttribute valueElementValueAtr = valueElement.Attributes["value"];
