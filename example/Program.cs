@@ -1,5 +1,11 @@
 using System;
+using System.Collections;
 using System.IO;
+using PseudocodeEditorWrapper;
+using RALMEFEN.i2Doc.DesignElementTypes;
+using RALMEFEN.i2Doc.DesignModel;
+using RALMEFEN.i2Doc.PseudocodeVocabulary;
+using RTFWriter;
 using ZALTADOR.General.Options;
 
 namespace Example
@@ -14,6 +20,59 @@ namespace Example
             string folder = args.Length > 0 ? args[0] : ".";
             Directory.CreateDirectory(folder);
             Options(Path.Combine(folder, "options.xml"));
+            Pseudocode(Path.Combine(folder, "procedure.rtf"));
+        }
+
+        /// <summary>
+        /// Adds a code element to a parent and returns it.
+        /// </summary>
+        static CodeElement Add(CodeElement parent, string type, string text)
+        {
+            CodeElement e = new CodeElement(type, text);
+            parent.AddChild(e);
+            return e;
+        }
+
+        /// <summary>
+        /// Writes a procedure as RTF and prints the element map.
+        /// </summary>
+        static void Pseudocode(string file)
+        {
+            Console.WriteLine("== Pseudocode: " + file);
+            PseudocodeVocabulary.PopulateVocab(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PseudocodeVocabulary.txt"));
+            Procedure proc = new Procedure("Main");
+            CodeElement ifs = Add(proc, ElementType.IfStatement, "if total > 100");
+            Add(ifs, ElementType.AssignmentOperation, "discount = {10%} of total \\ caf\u00e9");
+            Add(Add(ifs, ElementType.ElseIfStatement, "else if total > 50"), ElementType.AssignmentOperation, "discount = 5");
+            Add(Add(ifs, ElementType.ElseStatement, "else"), ElementType.AssignmentOperation, "discount = 0");
+            CodeElement repeat = Add(proc, ElementType.RepeatUntilStatement, "repeat");
+            repeat.TextConditionOnEndLine = " count = 10";
+            Add(repeat, ElementType.AssignmentOperation, "count = count + 1");
+            Add(proc, ElementType.AssignmentOperation, "total = ?").IsSuspect = true;
+            CodeElement usingBlock = Add(proc, "UsingStatement", "using (file)");
+            usingBlock.IsCodeSpecific = true;
+            usingBlock.IsComposite = true;
+            usingBlock.CodeSpecificType = "using";
+            Add(usingBlock, ElementType.AssignmentOperation, "line = file.ReadLine()");
+
+            RtfWriter writer = new RtfWriter();
+            writer.WriteRtfFile(proc);
+            File.WriteAllText(file, writer.Rtf);
+            PrintElements(writer.PseudoElementList, "");
+        }
+
+        /// <summary>
+        /// Prints each element with its lines, and its children indented below it.
+        /// </summary>
+        static void PrintElements(ArrayList elements, string indent)
+        {
+            foreach (PseudocodeElement e in elements)
+            {
+                Console.WriteLine(indent + "line " + e.LineNumber +
+                    (e.ContainsEndTag ? " to " + e.EndTagLineNum : "") +
+                    " [" + e.PseudoType + "] " + e.FormattedTextBare.Trim());
+                PrintElements(e.ChildPseudoElementList, indent + "  ");
+            }
         }
 
         /// <summary>

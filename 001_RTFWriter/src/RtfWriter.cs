@@ -143,12 +143,12 @@ namespace RTFWriter
 		/// <param name="proc"></param>
 		public void WriteRtfFile(Procedure proc)
 		{
-			// initialisation
+			// initialisation: each call gives one document, its lines numbered from 0
 			this.pseudoElementList.Clear();
+			this.rtf.Length = 0;
+			this.lineNum = 0;
 			
-			// The outer group wraps the header group and the body, so every call adds one complete
-			// group to the builder.
-			this.rtf.Append("{");
+			// The header opens the document's group, and the brace after the body closes it.
 			this.WriteHeader();
 			this.WriteBody(proc);			
 			this.rtf.Append("}");
@@ -161,7 +161,7 @@ namespace RTFWriter
 		{
 			// The group opened here is never closed in this method. Its closing brace is the one
 			// WriteRtfFile appends after the body.
-			string header = @"{\rtf1\ansi{\colortbl";
+			string header = @"{\rtf1\ansi";
 
 			this.rtf.Append(header);
 
@@ -201,9 +201,10 @@ namespace RTFWriter
 		/// </summary>
 		private void WriteColourTable()
 		{
-			// Colour entries follow the same fixed order as the font table. RtfWriterSyntax colour
-			// codes select by position, so keep both orders in step.
-			this.rtf.Append(@"{\colortbl");
+			// Colour entries follow the same fixed order as the font table, after an empty entry 0
+			// that stands for the default colour. RtfWriterSyntax colour codes select by position
+			// (cf1 to cf5), so keep both orders in step.
+			this.rtf.Append(@"{\colortbl;");
 
 			// 5 colour tables are required for displaying pseudocode in the pseudocode editor
 			// 1. normal, 2. keyword, 3. suspect syntax, 4. suspect semantics, 5. code specific
@@ -425,7 +426,7 @@ namespace RTFWriter
 					RtfWriterSyntax.CodeSpecificColour +
 					RtfWriterSyntax.CodeSpecificFont +
 					RtfWriterSyntax.FontSize +
-					RtfWriterSyntax.GetStyle(this.normalFont) +
+					RtfWriterSyntax.GetStyle(this.codeSpecificFont) +
 					" " + ValidateText(elementText));
 
 				// recover it to normal font
@@ -612,7 +613,7 @@ namespace RTFWriter
 						RtfWriterSyntax.CodeSpecificColour +
 						RtfWriterSyntax.CodeSpecificFont + 
 						RtfWriterSyntax.FontSize + 
-						RtfWriterSyntax.GetStyle(this.normalFont) +
+						RtfWriterSyntax.GetStyle(this.codeSpecificFont) +
 						" " +
 						ValidateText(endTag));
 
@@ -636,12 +637,14 @@ namespace RTFWriter
 						" " +
 						ValidateText(endTag));
 
-					// recover it to normal font
+					// the end line's condition, if any, with the normal font
 					this.rtf.Append(
 						RtfWriterSyntax.NormalColour +
 						RtfWriterSyntax.NormalFont +
 						RtfWriterSyntax.FontSize + 
 						RtfWriterSyntax.GetStyle(this.normalFont) +
+						" " +
+						ValidateText(codeElement.TextConditionOnEndLine) +
 						RtfWriterSyntax.Paragraph);
 				}
 

@@ -45,10 +45,8 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // Opens the colour table and holds index 1; the table is left unclosed so the
-                // other colour entries can be appended, and the caller has to close the brace
-                // after the last one.
-                string colour = @"{\colortbl;\red0\green0\blue0;";
+                // Selects entry 1 of the writer's colour table, the normal colour.
+                string colour = @"\cf1";
                 return colour;
             }
         }
@@ -58,9 +56,9 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // Each colour entry ends in a semicolon, which RTF needs to separate table
-                // entries; appending order fixes each colour's index, starting with this one at 2.
-                string colour = @"\red224\green192\blue224;";
+                // Entry 2 of the writer's colour table, the keyword colour; the suspect syntax,
+                // suspect semantics and code specific colours follow at 3 to 5.
+                string colour = @"\cf2";
                 return colour;
             }
         }
@@ -70,7 +68,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string colour = @"\red255\green128\blue128;";
+                string colour = @"\cf3";
                 return colour;
             }
         }
@@ -80,7 +78,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string colour = @"\red255\green192\blue102;";
+                string colour = @"\cf4";
                 return colour;
             }
         }
@@ -90,7 +88,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string colour = @"\red235\green235\blue235;";
+                string colour = @"\cf5";
                 return colour;
             }
         }
@@ -100,9 +98,8 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // Each font property is a complete font table holding one font, so the \f numbers
-                // only match when a single table is used.
-                string font = @"{\fonttbl{\f0 Courier New;}}";
+                // Each font property selects its font of the writer's font table, f0 to f4.
+                string font = @"\f0";
                 return font;
             }
         }
@@ -112,7 +109,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string font = @"{\fonttbl{\f1 Arial;}}";
+                string font = @"\f1";
                 return font;
             }
         }
@@ -122,7 +119,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string font = @"{\fonttbl{\f2 Lucida Console;}}";
+                string font = @"\f2";
                 return font;
             }
         }
@@ -132,7 +129,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string font = @"{\fonttbl{\f3 MS Courier;}}";
+                string font = @"\f3";
                 return font;
             }
         }
@@ -142,7 +139,7 @@ namespace RTFWriter
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string font = @"{\fonttbl{\f4 Courier;}}";
+                string font = @"\f4";
                 return font;
             }
         }
