@@ -7,6 +7,7 @@ using RALMEFEN.i2Doc.DesignModel;
 using RALMEFEN.i2Doc.PseudocodeVocabulary;
 using RTFWriter;
 using ZALTADOR.General.Options;
+using ZALTADOR.Rocket.DocumentationExtraction;
 
 namespace Example
 {
@@ -21,6 +22,36 @@ namespace Example
             Directory.CreateDirectory(folder);
             Options(Path.Combine(folder, "options.xml"));
             Pseudocode(Path.Combine(folder, "procedure.rtf"));
+            Documentation();
+        }
+
+        /// <summary>
+        /// Reads the documentation of elements with XML, Javadoc and plain notes.
+        /// </summary>
+        static void Documentation()
+        {
+            Console.WriteLine("== Documentation");
+            string[] notes = {
+                "//<summary>\n//Adds two numbers.\n//</summary>\n//<param name=\"a\">First</param>\n" +
+                "//<param name=\"b\">Second</param>\n//<returns>The sum</returns>",
+                "/**\n * Finds a customer.\n * @param id The customer's number\n * @return The customer, or null\n */",
+                "Remember to rename this." };
+            foreach (string note in notes)
+            {
+                DesignModelElement element = new DesignModelElement();
+                element.Notes = note;
+                DocumentationElement doc = new CatchAllDocumentationExtractor().ExtractDocumentation(element);
+                if (doc == null)
+                {
+                    Console.WriteLine("no documentation");
+                    continue;
+                }
+                Console.WriteLine("summary: " + doc.Summary + "; returns: " + doc.ReturnValue);
+                foreach (ParamElement param in doc.Parameters)
+                {
+                    Console.WriteLine("  param " + param.Name + ": " + param.Description);
+                }
+            }
         }
 
         /// <summary>

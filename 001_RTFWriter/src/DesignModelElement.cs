@@ -3,12 +3,13 @@ using System.Collections.Generic;
 namespace RALMEFEN.i2Doc.DesignModel
 {
     /// <summary>
-    /// An element of the design model: a node in a tree of elements.
+    /// An element of the design model: a node in a tree of elements, with notes.
     /// </summary>
     public class DesignModelElement
     {
         private DesignModelElement parent;
         private List<DesignModelElement> children;
+        private string notes;
 
         /// <summary>
         /// Creates an element with no parent and no children
@@ -24,6 +25,15 @@ namespace RALMEFEN.i2Doc.DesignModel
         public DesignModelElement Parent
         {
             get { return this.parent; }
+        }
+
+        /// <summary>
+        /// The text written in the element's notes, null when it has none
+        /// </summary>
+        public string Notes
+        {
+            get { return this.notes; }
+            set { this.notes = value; }
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using STC.i2Doc.DesignModel;
+using RALMEFEN.i2Doc.DesignModel;
 
 namespace ZALTADOR.Rocket.DocumentationExtraction
 {

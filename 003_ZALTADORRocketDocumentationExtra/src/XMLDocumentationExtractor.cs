@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using STC.i2Doc.DesignModel;
+using RALMEFEN.i2Doc.DesignModel;
 
 namespace ZALTADOR.Rocket.DocumentationExtraction
 {
