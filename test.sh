@@ -12,7 +12,6 @@ dotnet build ZALTADOR.slnx -nologo -v q || { echo "build failed"; exit 1; }
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-export MONO_IOMAP=all
 timeout 1200 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/xunit-run.$$
 status=${PIPESTATUS[0]}
 
