@@ -30,9 +30,10 @@ namespace RALMEFEN.i2Doc.PseudocodeVocabulary
             List<string> keywords = new List<string>();
             foreach (string line in File.ReadAllLines(fileName))
             {
-                if (line.Trim() != "")
+                string keyword = line.Trim();
+                if (keyword != "")
                 {
-                    keywords.Add(line.Trim());
+                    keywords.Add(keyword);
                 }
             }
             if (keywords.Count != PseudoVocab.keywords.Length)

@@ -88,8 +88,9 @@ namespace ZALTADOR.General.Updater.Client
         private static bool CheckedToday()
         {
             DateTime last;
-            return File.Exists(GetTimestampPath()) &&
-                DateTime.TryParse(File.ReadAllText(GetTimestampPath()).Trim(), CultureInfo.InvariantCulture,
+            string path = GetTimestampPath();
+            return File.Exists(path) &&
+                DateTime.TryParse(File.ReadAllText(path).Trim(), CultureInfo.InvariantCulture,
                     DateTimeStyles.RoundtripKind, out last) &&
                 last.Date == DateTime.Now.Date;
         }
