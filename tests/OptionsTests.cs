@@ -110,6 +110,16 @@ namespace Tests
             store.IsDirty = false;
             l.Clear();
             Assert.True(l.IsDirty);
+            l.AddValue("a");
+            l.AddValue("b");
+            Assert.False(l.IsDirty);
+
+            IntegerOption i = store.GetOptionGroup("G").AddIntegerOption("i", 1);
+            i.Value = 2;
+            i.Value = 3;
+            Assert.True(store.IsDirty);
+            i.Value = 1;
+            Assert.False(store.IsDirty);
         }
 
         [Fact]
@@ -139,6 +149,27 @@ namespace Tests
             OptionGroup loaded = new OptionStore(file).GetOptionGroup("G");
             Assert.Equal("new", loaded.GetStringOption("s").Value);
             Assert.Equal(new[] { "a", "b" }, loaded.GetListOption("l").List.ToArray());
+
+            StringOption unset = g.AddStringOption("unset", null);
+            copy = store.GetWorkingCopy();
+            copy.GetOptionGroup("G").GetStringOption("unset").Value = "set";
+            copy.Save();
+            Assert.Equal("set", unset.Value);
+            Assert.Equal("set", new OptionStore(file).GetOptionGroup("G").GetStringOption("unset").Value);
+        }
+
+        [Fact]
+        public void GroupCloneHoldsCopiesOfTheOptions()
+        {
+            OptionGroup g = new OptionGroup("G");
+            StringOption s = g.AddStringOption("s", "a");
+            g.AddListOption("l", "x");
+
+            OptionGroup clone = g.Clone();
+            Assert.Equal("a", clone.GetStringOption("s").Value);
+            Assert.NotSame(s, clone.GetStringOption("s"));
+            clone.GetListOption("l").AddValue("y");
+            Assert.Equal(1, g.GetListOption("l").ValueCount);
         }
 
         [Fact]

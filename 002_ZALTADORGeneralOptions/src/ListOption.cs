@@ -144,7 +144,7 @@ namespace ZALTADOR.General.Options
         private void UpdateDirtyStatus()
         {
             // The flag is set true when the lists differ in length or some position holds
-            // different text; an unchanged list leaves the flag as it is.
+            // different text, and cleared when the list is back to its saved values.
             bool changed = list.Count != originalList.Count;
             if (!changed) {
                 for (int x = 0; x < list.Count; x++)
@@ -158,8 +158,7 @@ namespace ZALTADOR.General.Options
                     }
                 }
             }
-            if (changed)
-                IsDirty = true;
+            IsDirty = changed;
         }
 
         /// <summary>

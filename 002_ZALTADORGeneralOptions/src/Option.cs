@@ -31,14 +31,13 @@ namespace ZALTADOR.General.Options
         {
             get { return stringValue; }
             // An assignment equal to the current text changes nothing. Otherwise IsDirty is set by
-            // comparing the new text with the last saved text, and setting IsDirty also runs
-            // UpdateOriginalValue.
+            // comparing the new text with the last saved text; either may be null.
             set 
             {
-                if (!stringValue.Equals(value))
+                if (!String.Equals(stringValue, value))
                 {
                     stringValue = value;
-                    if (stringValue.Equals(originalValue))
+                    if (String.Equals(stringValue, originalValue))
                         IsDirty = false;
                     else
                         IsDirty = true;
@@ -68,12 +67,13 @@ namespace ZALTADOR.General.Options
         public bool IsDirty
         {
             get { return isDirty; }
-            // Every assignment, true or false, also runs UpdateOriginalValue, so the current value
-            // becomes the new comparison base.
+            // Clearing the flag also runs UpdateOriginalValue, so the current value becomes the
+            // new comparison base; setting it keeps the last saved value.
             set 
             {
                 isDirty = value;
-                UpdateOriginalValue();
+                if (!value)
+                    UpdateOriginalValue();
             }
         }
 

@@ -45,8 +45,8 @@ namespace ZALTADOR.General.Options
                 return false;
             }
             set {
-                // This passes the flag down to every option. Each option then also resets its
-                // saved value to its current one.
+                // This passes the flag down to every option. Clearing it also makes each option's
+                // current value its saved one.
                 foreach (Option o in options)
                     o.IsDirty = value;
             }
@@ -416,8 +416,10 @@ namespace ZALTADOR.General.Options
         /// <returns>A clone of this OptionGroup</returns>
         public OptionGroup Clone()
         {
-            // Only the name is copied. The clone has no options and no OptionStore.
+            // The clone holds a clone of each option, and no OptionStore.
             OptionGroup og = new OptionGroup(name);
+            foreach (Option o in options)
+                og.AddOption(o.Clone());
             return og;
         }
 

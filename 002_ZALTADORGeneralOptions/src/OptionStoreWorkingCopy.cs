@@ -20,7 +20,7 @@ namespace ZALTADOR.General.Options
             // with the same groups and options.
             optionStore = os;
             foreach (OptionGroup og in os) {
-                OptionGroup ogCopy = og.Clone();
+                OptionGroup ogCopy = new OptionGroup(og.Name);
                 foreach (Option o in og) {
                     Option opCopy = o.Clone();
                     // Copies start unchanged, so only edits made through the working copy mark it
@@ -100,7 +100,7 @@ namespace ZALTADOR.General.Options
 
                         } else if (soModel != null) {
                             StringOption sO = optionStoreOg.GetOrCreateStringOption(soModel.Name);
-                            if (!sO.Value.Equals(soModel.Value)) {
+                            if (!String.Equals(sO.Value, soModel.Value)) {
                                 sO.Value = soModel.Value;
                             }
 
