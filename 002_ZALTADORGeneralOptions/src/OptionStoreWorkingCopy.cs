@@ -20,14 +20,9 @@ namespace ZALTADOR.General.Options
             // with the same groups and options.
             optionStore = os;
             foreach (OptionGroup og in os) {
-                OptionGroup ogCopy = new OptionGroup(og.Name);
-                foreach (Option o in og) {
-                    Option opCopy = o.Clone();
-                    // Copies start unchanged, so only edits made through the working copy mark it
-                    // changed.
-                    opCopy.IsDirty = false;
-                    ogCopy.AddOption(opCopy);                                        
-                }
+                OptionGroup ogCopy = og.Clone();
+                // Copies start unchanged, so only edits made through the working copy mark it
+                // changed.
                 ogCopy.IsDirty = false;
                 // AddOptionGroup sets this working copy as the owner of each copied group.
                 this.AddOptionGroup(ogCopy);
