@@ -1,5 +1,4 @@
 using RALMEFEN.i2Doc.DesignModel;
-using System.Runtime.CompilerServices;
 
 namespace RTFWriter
 {
@@ -8,7 +7,6 @@ namespace RTFWriter
     /// </summary>
     class DesignModelUtils
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DesignModelElement GetNextSibling(DesignModelElement parent, DesignModelElement child)
         {
             // Returns the child after the given one, so the caller must pass an element that is

@@ -2,7 +2,6 @@ using RALMEFEN.i2Doc.DesignElementTypes;
 using RALMEFEN.i2Doc.DesignModel;
 using RALMEFEN.i2Doc.PseudocodeVocabulary;
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using PseudoVocab = RALMEFEN.i2Doc.PseudocodeVocabulary.PseudocodeVocabulary.PseudoVocab;
@@ -15,7 +14,6 @@ namespace RTFWriter
     /// </summary>
     class PseudoVocabManager
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PseudoVocabManager()
         {
             // The vocabulary is loaded only once per process; later instances skip the file prompt
@@ -36,7 +34,6 @@ namespace RTFWriter
         /// Maps a pseudocode opening keyword to the matching design element kind, comparing by
         /// string value.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCorrespondingCodeType(string pPseudoElementType)
         {
             string type;
@@ -115,7 +112,6 @@ namespace RTFWriter
         /// Reverse of GetCorrespondingCodeType for the block kinds, so the two methods should be
         /// changed together.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCorrespondingPseudoType(string pCodeElementType)
         {
             string type;
@@ -193,7 +189,6 @@ namespace RTFWriter
         /// <summary>
         /// Finds the keyword that closes the block opened by the given element.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCorrespondingEndTag(CodeElement ce)
         {
             string type = GetCorrespondingPseudoType(ce.Type);
@@ -256,7 +251,6 @@ namespace RTFWriter
         /// True for the parts that continue an open block instead of starting or ending one, so no
         /// end keyword is written after them.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsIntermediateElement(string type)
         {
             bool isIntermediate;

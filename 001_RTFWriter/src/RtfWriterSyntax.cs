@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Runtime.CompilerServices;
 
 namespace RTFWriter
 {
@@ -12,7 +11,6 @@ namespace RTFWriter
         /// Always emits both an on and an off control word, so the style never carries over from
         /// the previous run of text.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetStyle(Font font)
         {
             string style = "";
@@ -42,7 +40,6 @@ namespace RTFWriter
 
         public static string NormalColour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // Selects entry 1 of the writer's colour table, the normal colour.
@@ -53,7 +50,6 @@ namespace RTFWriter
 
         public static string HighlightColour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // Entry 2 of the writer's colour table, the keyword colour; the suspect syntax,
@@ -65,7 +61,6 @@ namespace RTFWriter
 
         public static string SuspectSyntaxColour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string colour = @"\cf3";
@@ -75,7 +70,6 @@ namespace RTFWriter
 
         public static string SuspectSemanticsColour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string colour = @"\cf4";
@@ -85,7 +79,6 @@ namespace RTFWriter
 
         public static string CodeSpecificColour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string colour = @"\cf5";
@@ -95,7 +88,6 @@ namespace RTFWriter
 
         public static string NormalFont
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // Each font property selects its font of the writer's font table, f0 to f4.
@@ -106,7 +98,6 @@ namespace RTFWriter
 
         public static string KeywordFont
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string font = @"\f1";
@@ -116,7 +107,6 @@ namespace RTFWriter
 
         public static string SuspectSyntaxFont
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string font = @"\f2";
@@ -126,7 +116,6 @@ namespace RTFWriter
 
         public static string SuspectSemanticsFont
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string font = @"\f3";
@@ -136,7 +125,6 @@ namespace RTFWriter
 
         public static string CodeSpecificFont
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string font = @"\f4";
@@ -146,7 +134,6 @@ namespace RTFWriter
 
         public static string FontSize
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // RTF measures font size in half-points, so 20 gives 10-point text.
@@ -157,7 +144,6 @@ namespace RTFWriter
 
         public static string BoldStyleOn
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string style = @"\b";
@@ -167,7 +153,6 @@ namespace RTFWriter
 
         public static string BoldStyleOff
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string style = @"\b0";
@@ -177,7 +162,6 @@ namespace RTFWriter
 
         public static string ItalicStyleOn
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string style = @"\i";
@@ -187,7 +171,6 @@ namespace RTFWriter
 
         public static string ItalicStyleOff
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string style = @"\i0";
@@ -197,7 +180,6 @@ namespace RTFWriter
 
         public static string Paragraph
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // The line break after the control word is part of the verbatim string; it ends
@@ -210,7 +192,6 @@ namespace RTFWriter
 
         public static string Tab
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 string tab = @"\tab";
