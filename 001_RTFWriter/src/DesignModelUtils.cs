@@ -11,10 +11,9 @@ namespace RTFWriter
         {
             // Returns the child after the given one, so the caller must pass an element that is
             // already a direct child of parent.
-            int go = parent.GetIndexOfChild(child);
-            go++;
-            DesignModelElement nextElement = parent.GetChildAt(go);
-            return nextElement;
+            int index = parent.GetIndexOfChild(child);
+            index++;
+            return parent.GetChildAt(index);
         }
     }
 }
