@@ -39,8 +39,7 @@ namespace RTFWriter
         {
             get
             {
-                string tmp = this.rtf.ToString();
-                return tmp;
+                return this.rtf.ToString();
             }
         }
 
@@ -100,8 +99,7 @@ namespace RTFWriter
             {
                 // Returns the live list, not a copy, so callers see and can change the writer's
                 // own elements.
-                ArrayList tmp = this.pseudoElementList;
-                return tmp;
+                return this.pseudoElementList;
             }
         }
 
@@ -516,7 +514,7 @@ namespace RTFWriter
 			StringBuilder sb = new StringBuilder();
 			foreach (char c in value)
 			{
-				if (((int)c) > 127)
+				if (c > 127)
 				{
 					// encode non-ascii characters
 					string encodedString =
@@ -531,8 +529,7 @@ namespace RTFWriter
 			}
 
 			// return encoded string
-			string value2 = sb.ToString();
-			return value2;
+			return sb.ToString();
 		}
 
 		/// <summary>
@@ -661,7 +658,7 @@ namespace RTFWriter
 				if (codeElement.Parent is Procedure)
 				{
 					if (DesignModelUtils.GetNextSibling(
-						(DesignModelElement)codeElement.Parent, codeElement)
+						codeElement.Parent, codeElement)
 						!= null)
 					{
 						// this is not the last else element, so there is an end tag
@@ -734,8 +731,7 @@ namespace RTFWriter
 				}
 			}
 
-			string tabs = tab;
-			return tabs;
+			return tab;
 		}
 
 		/// <summary>
@@ -771,8 +767,7 @@ namespace RTFWriter
 			validatedText =
 				EncodeNonAsciiCharacters(validatedText);
 
-			string vT = validatedText;
-			return vT;
+			return validatedText;
 		}
 	}
 }

@@ -43,8 +43,7 @@ namespace RTFWriter
             get
             {
                 // Selects entry 1 of the writer's colour table, the normal colour.
-                string colour = @"\cf1";
-                return colour;
+                return @"\cf1";
             }
         }
 
@@ -54,8 +53,7 @@ namespace RTFWriter
             {
                 // Entry 2 of the writer's colour table, the keyword colour; the suspect syntax,
                 // suspect semantics and code specific colours follow at 3 to 5.
-                string colour = @"\cf2";
-                return colour;
+                return @"\cf2";
             }
         }
 
@@ -63,8 +61,7 @@ namespace RTFWriter
         {
             get
             {
-                string colour = @"\cf3";
-                return colour;
+                return @"\cf3";
             }
         }
 
@@ -72,8 +69,7 @@ namespace RTFWriter
         {
             get
             {
-                string colour = @"\cf4";
-                return colour;
+                return @"\cf4";
             }
         }
 
@@ -81,8 +77,7 @@ namespace RTFWriter
         {
             get
             {
-                string colour = @"\cf5";
-                return colour;
+                return @"\cf5";
             }
         }
 
@@ -91,8 +86,7 @@ namespace RTFWriter
             get
             {
                 // Each font property selects its font of the writer's font table, f0 to f4.
-                string font = @"\f0";
-                return font;
+                return @"\f0";
             }
         }
 
@@ -100,8 +94,7 @@ namespace RTFWriter
         {
             get
             {
-                string font = @"\f1";
-                return font;
+                return @"\f1";
             }
         }
 
@@ -109,8 +102,7 @@ namespace RTFWriter
         {
             get
             {
-                string font = @"\f2";
-                return font;
+                return @"\f2";
             }
         }
 
@@ -118,8 +110,7 @@ namespace RTFWriter
         {
             get
             {
-                string font = @"\f3";
-                return font;
+                return @"\f3";
             }
         }
 
@@ -127,8 +118,7 @@ namespace RTFWriter
         {
             get
             {
-                string font = @"\f4";
-                return font;
+                return @"\f4";
             }
         }
 
@@ -137,8 +127,7 @@ namespace RTFWriter
             get
             {
                 // RTF measures font size in half-points, so 20 gives 10-point text.
-                string size = @"\fs20";
-                return size;
+                return @"\fs20";
             }
         }
 
@@ -146,8 +135,7 @@ namespace RTFWriter
         {
             get
             {
-                string style = @"\b";
-                return style;
+                return @"\b";
             }
         }
 
@@ -155,8 +143,7 @@ namespace RTFWriter
         {
             get
             {
-                string style = @"\b0";
-                return style;
+                return @"\b0";
             }
         }
 
@@ -164,8 +151,7 @@ namespace RTFWriter
         {
             get
             {
-                string style = @"\i";
-                return style;
+                return @"\i";
             }
         }
 
@@ -173,8 +159,7 @@ namespace RTFWriter
         {
             get
             {
-                string style = @"\i0";
-                return style;
+                return @"\i0";
             }
         }
 
@@ -184,9 +169,8 @@ namespace RTFWriter
             {
                 // The line break after the control word is part of the verbatim string; it ends
                 // the control word and keeps the output readable, and RTF ignores it.
-                string par = @"\par
+                return @"\par
 ";
-                return par;
             }
         }
 
@@ -194,8 +178,7 @@ namespace RTFWriter
         {
             get
             {
-                string tab = @"\tab";
-                return tab;
+                return @"\tab";
             }
         }
     }
