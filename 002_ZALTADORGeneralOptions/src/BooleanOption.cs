@@ -23,8 +23,7 @@ namespace ZALTADOR.General.Options
         /// <returns>A clone of this option</returns>
         public override Option Clone()
         {
-            Option o = new BooleanOption(Name, Value);
-            return o;
+            return new BooleanOption(Name, Value);
         }
 
         /// <summary>

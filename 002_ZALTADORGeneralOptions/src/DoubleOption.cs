@@ -24,8 +24,7 @@ namespace ZALTADOR.General.Options
         /// <returns>A clone of this option</returns>
         public override Option Clone()
         {
-            Option o = new DoubleOption(Name, Value);
-            return o;
+            return new DoubleOption(Name, Value);
         }
 
         /// <summary>

@@ -24,8 +24,7 @@ namespace ZALTADOR.General.Options
         /// <returns>A clone of this option</returns>
         public override Option Clone()
         {
-            Option o = new IntegerOption(Name, Value);
-            return o;
+            return new IntegerOption(Name, Value);
         }
 
         /// <summary>

@@ -63,8 +63,7 @@ namespace ZALTADOR.General.Options
         public override Option Clone()
         {
             // The clone gets its own copy of the values, so edits to one don't show in the other.
-            Option o = new ListOption(Name, new List<String>(list));
-            return o;
+            return new ListOption(Name, new List<String>(list));
         }
 
         /// <summary>

@@ -431,7 +431,7 @@ namespace ZALTADOR.General.Options
         {
             // This enumerates the Option objects in the order they were added. Adding an option
             // while enumerating invalidates the enumerator.
-            return (System.Collections.IEnumerator)options.GetEnumerator();
+            return options.GetEnumerator();
         }
     }
 }

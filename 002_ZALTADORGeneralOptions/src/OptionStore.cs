@@ -64,8 +64,7 @@ namespace ZALTADOR.General.Options {
 		/// </summary>
 		/// <returns></returns>
 		public OptionStoreWorkingCopy GetWorkingCopy() {
-			OptionStoreWorkingCopy osWC = new OptionStoreWorkingCopy(this);
-			return osWC;
+			return new OptionStoreWorkingCopy(this);
 		}
 		
 		#region Methods
@@ -328,7 +327,7 @@ namespace ZALTADOR.General.Options {
 		/// <returns>A custom enumerator.</returns>
 		public IEnumerator GetEnumerator() 
 		{
-			return (IEnumerator) optionGroups.GetEnumerator();
+			return optionGroups.GetEnumerator();
 		}
 
 		#endregion 

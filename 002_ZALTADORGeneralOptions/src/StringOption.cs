@@ -36,8 +36,7 @@ namespace ZALTADOR.General.Options
         public override Option Clone()
         {
             // The clone starts clean, and the text it holds becomes its saved value.
-            Option o = new StringOption(Name, Value);
-            return o;
+            return new StringOption(Name, Value);
         }
     }
 }
